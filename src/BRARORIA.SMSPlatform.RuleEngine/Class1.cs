@@ -104,7 +104,7 @@ namespace BRARORIA.RuleEngine.Core
         /// </summary>
         public static double? CalData(IList<DataTableBaseEntity> list, string script, string Field)
         {
-            bool flag = script.Contains("if");
+            bool flag = System.Text.RegularExpressions.Regex.IsMatch(script, @"\bif\b");
             if (!flag)
             {
                 script = "return " + script;
@@ -115,7 +115,7 @@ namespace BRARORIA.RuleEngine.Core
                 newscript.Context.SetItem(dt.TableName, dt);
             }
             object result = newscript.Execute();
-            return result as double?;
+            return result is int or long or float or decimal ? Convert.ToDouble(result) : result as double?;
         }
         /// <summary>
         /// 执行脚本
