@@ -17,7 +17,7 @@ namespace BRARORIA.RuleEngine.Core
 
         public RoleScript(){ }
 
-        public RoleScript(IScriptContext contenxt):base(contenxt){ }
+        public RoleScript(IScriptContext context):base(context){ }
     };
 
     public class RoleRuntimeHost
