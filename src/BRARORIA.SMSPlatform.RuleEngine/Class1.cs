@@ -104,8 +104,7 @@ namespace BRARORIA.RuleEngine.Core
         /// </summary>
         public static double? CalData(IList<DataTableBaseEntity> list, string script, string Field)
         {
-            bool flag = System.Text.RegularExpressions.Regex.IsMatch(script, @"\bif\b");
-            if (!flag)
+            if (!System.Text.RegularExpressions.Regex.IsMatch(script, @"\bif\b"))
             {
                 script = "return " + script;
             }
@@ -129,8 +128,7 @@ namespace BRARORIA.RuleEngine.Core
                     throw new Exception("没有参数，无法进行相关操作");
                 case 1:
                     Script newscript = Script.Compile(paras[0].ToString());
-                    object result = newscript.Execute();
-                    return result;
+                    return newscript.Execute();
                 case 2:
                     if (paras[0] is BaseEntity)
                     {
